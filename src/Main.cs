@@ -407,7 +407,7 @@ namespace SimeonDealerShip
             Obey_9FCabrio.SetRightLabel("1,000,000$");
             UIMenuItem Maibatsu_Penumbra = new UIMenuItem("Maibatsu Penumbra");
             Maibatsu_Penumbra.SetRightLabel("780,000$");
-            UIMenuItem Lampadati_Furore = new UIMenuItem("Bullet");
+            UIMenuItem Lampadati_Furore = new UIMenuItem("Lampadati Furore");
             Lampadati_Furore.SetRightLabel("2,000,000$");
             UIMenuItem Karin_Sultan = new UIMenuItem("Karin Sultan");
             Karin_Sultan.SetRightLabel("150,000$");
@@ -1205,9 +1205,9 @@ namespace SimeonDealerShip
             UIMenuItem Ruffian = new UIMenuItem("Ruffian");
             Ruffian.SetRightLabel("600,000$");
             UIMenuItem Bati_801 = new UIMenuItem("Bati 801");
-            Serrano.SetRightLabel("500,000$");
+            Bati_801.SetRightLabel("500,000$");
             UIMenuItem Carbon_RS = new UIMenuItem("Carbon RS");
-            Dubsta.SetRightLabel("700,000$");
+            Carbon_RS.SetRightLabel("700,000$");
 
             Motor.AddItem(Lectro);
             Motor.AddItem(Sovereign);
@@ -1267,93 +1267,93 @@ namespace SimeonDealerShip
 
                 if (item == Bagger)
                 {
-                    if (Game.Player.Money >= 600000)
+                    if (Game.Player.Money >= 1000000)
                     {
                         UI.Notify("Car Delivering....");
 
                         Script.Wait(5000);
                         World.CreateVehicle(unchecked((VehicleHash)(-2140431165)), Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
                         UI.Notify("Car ~g~Delivered");
-                        Game.Player.Money -= 600000;
-                    }
-                }
-
-                if (item == Vader)
-                {
-                    if (Game.Player.Money >= 1000000)
-                    {
-                        UI.Notify("Car Delivering....");
-
-                        Script.Wait(5000);
-                        World.CreateVehicle(unchecked((VehicleHash)(-140902153)), Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
-                        UI.Notify("Car ~g~Delivered");
                         Game.Player.Money -= 1000000;
                     }
                 }
 
-                if (item == Hakuchou)
+                if (item == Vader)
                 {
                     if (Game.Player.Money >= 780000)
                     {
                         UI.Notify("Car Delivering....");
 
                         Script.Wait(5000);
-                        World.CreateVehicle((VehicleHash)1265391242, Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
+                        World.CreateVehicle(unchecked((VehicleHash)(-140902153)), Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
                         UI.Notify("Car ~g~Delivered");
                         Game.Player.Money -= 780000;
                     }
                 }
 
-                if (item == Faggio)
+                if (item == Hakuchou)
                 {
                     if (Game.Player.Money >= 2000000)
                     {
                         UI.Notify("Car Delivering....");
 
                         Script.Wait(5000);
-                        World.CreateVehicle(unchecked((VehicleHash)(-1842748181)), Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
+                        World.CreateVehicle((VehicleHash)1265391242, Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
                         UI.Notify("Car ~g~Delivered");
                         Game.Player.Money -= 2000000;
                     }
-
                 }
 
-                if (item == Ruffian)
+                if (item == Faggio)
                 {
                     if (Game.Player.Money >= 150000)
                     {
                         UI.Notify("Car Delivering....");
 
                         Script.Wait(5000);
-                        World.CreateVehicle(unchecked((VehicleHash)(-893578776)), Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
+                        World.CreateVehicle(unchecked((VehicleHash)(-1842748181)), Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
                         UI.Notify("Car ~g~Delivered");
                         Game.Player.Money -= 150000;
                     }
+
                 }
 
-                if (item == Bati_801)
+                if (item == Ruffian)
                 {
                     if (Game.Player.Money >= 600000)
                     {
                         UI.Notify("Car Delivering....");
 
                         Script.Wait(5000);
-                        World.CreateVehicle(unchecked((VehicleHash)(-114291515)), Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
+                        World.CreateVehicle(unchecked((VehicleHash)(-893578776)), Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
                         UI.Notify("Car ~g~Delivered");
                         Game.Player.Money -= 600000;
                     }
                 }
 
-                if (item == Carbon_RS)
+                if (item == Bati_801)
                 {
                     if (Game.Player.Money >= 500000)
                     {
                         UI.Notify("Car Delivering....");
 
                         Script.Wait(5000);
-                        World.CreateVehicle((VehicleHash)11251904, Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
+                        World.CreateVehicle(unchecked((VehicleHash)(-114291515)), Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
                         UI.Notify("Car ~g~Delivered");
                         Game.Player.Money -= 500000;
+                    }
+                }
+
+                if (item == Carbon_RS)
+                {
+                    if (Game.Player.Money >= 700000)
+                    {
+                        UI.Notify("Car Delivering....");
+
+                        Script.Wait(5000);
+                        World.CreateVehicle((VehicleHash)11251904, Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
+                        UI.Notify("Car ~g~Delivered");
+                        Game.Player.Money -= 700000;
                     }
                 }
             };
@@ -1407,10 +1407,10 @@ namespace SimeonDealerShip
                             // lock can no longer reach it.
                             selcar = null;
 
-                            // Selling stays off until the 70000 ms delay ends, or until onTick
-                            // sees the player in a vehicle again, because onTick also sets this
-                            // flag.
+                            // Selling stays off until the 70000 ms delay ends. While _pause is set,
+                            // onTick leaves this flag and the sell item alone.
                             _buy = false;
+                            _pause = true;
 
                             sellitem.Text = "~r~Simeon Does Not Take Cars At This Moment";
                             sellitem.SetRightLabel("");
@@ -1418,6 +1418,7 @@ namespace SimeonDealerShip
                             // keep running during the wait.
                             await Task.Delay(70000);
 
+                            _pause = false;
                             _buy = true;
 
                             sellitem.Text = "<<Sell>>";
@@ -1426,7 +1427,7 @@ namespace SimeonDealerShip
 
                             if (cnt3 != 0)
                             {
-                                sellitem.SetRightLabel("Simeon Offers " + cnt2 + "$ ~r~-" + cnt4 + "~r~$");
+                                sellitem.SetRightLabel("Simeon Offers " + cnt2 + "$ ~r~" + cnt4 + "~r~$");
                             }
                             else
                             {
@@ -1617,6 +1618,8 @@ namespace SimeonDealerShip
         /// </summary>
         bool _buy = true;
 
+        bool _pause = false;
+
         CustomiFruit phone = new CustomiFruit();
 
         /// <summary>
@@ -1791,6 +1794,11 @@ namespace SimeonDealerShip
                 }
             }
 
+            if (_pause)
+            {
+                return;
+            }
+
             // The sell item's text and label are refreshed every tick from the current state.
             // Labels set elsewhere last only until the next tick.
             if (Game.Player.Character.IsInVehicle())
@@ -1802,7 +1810,7 @@ namespace SimeonDealerShip
                 
                 if (cnt3 != 0)
                 {
-                    sellitem.SetRightLabel("Simeon Offers " + cnt2 + "$ ~r~-" + cnt4 + "~r~$");
+                    sellitem.SetRightLabel("Simeon Offers " + cnt2 + "$ ~r~" + cnt4 + "~r~$");
                 }
                 else
                 {
