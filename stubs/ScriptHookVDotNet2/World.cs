@@ -166,6 +166,11 @@ namespace GTA
             return vehicle;
         }
 
+        public static Vehicle[] GetAllVehicles()
+        {
+            return vehicles.ToArray();
+        }
+
         internal static void NextTick(Action action)
         {
             nextTick.Add(action);
