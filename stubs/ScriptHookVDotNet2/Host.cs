@@ -47,7 +47,8 @@ namespace ScriptHookVDotNet2
                 .ToList();
         }
 
-        // Runs the game until the input ends or says quit, taking at most one line a frame. The script's awaits
+        // Runs the game until the input ends or says quit, taking a line only after a frame where the scripts ticked,
+        // so that each line's change is seen by a tick before the next line. The script's awaits
         // come back on this loop, as the game runs a script on one thread.
         public void Run(TextReader input)
         {
@@ -68,12 +69,13 @@ namespace ScriptHookVDotNet2
             SynchronizationContext.SetSynchronizationContext(new GameContext(this));
             Stopwatch clock = Stopwatch.StartNew();
             int start = Game.GameTime;
+            bool ticked = true;
             try
             {
                 while (true)
                 {
                     Game.GameTime = start + (int)clock.ElapsedMilliseconds;
-                    if (Game.GameTime >= busyUntil)
+                    if (ticked && Game.GameTime >= busyUntil)
                     {
                         string line;
                         if (lines.TryTake(out line))
@@ -89,7 +91,7 @@ namespace ScriptHookVDotNet2
                             break;
                         }
                     }
-                    Frame();
+                    ticked = Frame();
                     Thread.Sleep(1);
                 }
             }
@@ -99,7 +101,7 @@ namespace ScriptHookVDotNet2
             }
         }
 
-        void Frame()
+        bool Frame()
         {
             Game.FrameCount++;
 
@@ -120,7 +122,7 @@ namespace ScriptHookVDotNet2
             List<Script> due = scripts.Where(script => Game.GameTime >= script.nextTick).ToList();
             if (due.Count == 0)
             {
-                return;
+                return false;
             }
             foreach (Script script in due)
             {
@@ -137,6 +139,7 @@ namespace ScriptHookVDotNet2
                 output.WriteLine(screen == "" ? "--- screen: empty ---" : "--- screen ---");
                 output.Write(screen);
             }
+            return true;
         }
 
         void Type(string line)
