@@ -281,7 +281,7 @@ namespace SimeonDealerShip
                         UI.Notify("Car Delivering....");
 
                         Script.Wait(5000);
-                        World.CreateVehicle(unchecked((VehicleHash)(-1479664699)), Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
+                        World.CreateVehicle((VehicleHash)1492612435, Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
                         UI.Notify("Car ~g~Delivered");
                         Game.Player.Money -= 780000;
                     }
@@ -348,7 +348,7 @@ namespace SimeonDealerShip
                         UI.Notify("Car Delivering....");
 
                         Script.Wait(5000);
-                        World.CreateVehicle((VehicleHash)1392481335, Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
+                        World.CreateVehicle((VehicleHash)386089410, Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
                         UI.Notify("Car ~g~Delivered");
                         Game.Player.Money -= 700000;
                     }
@@ -374,7 +374,7 @@ namespace SimeonDealerShip
                         UI.Notify("Car Delivering....");
 
                         Script.Wait(5000);
-                        World.CreateVehicle((VehicleHash)686471183, Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
+                        World.CreateVehicle((VehicleHash)1181339704, Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
                         UI.Notify("Car ~g~Delivered");
                         Game.Player.Money -= 780000;
                     }
@@ -491,7 +491,7 @@ namespace SimeonDealerShip
                         UI.Notify("Car Delivering....");
 
                         Script.Wait(5000);
-                        World.CreateVehicle((VehicleHash)330661258, Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
+                        World.CreateVehicle(unchecked((VehicleHash)(-1461482751)), Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
                         UI.Notify("Car ~g~Delivered");
                         Game.Player.Money -= 1000000;
                     }
@@ -739,7 +739,7 @@ namespace SimeonDealerShip
                         UI.Notify("Car Delivering....");
 
                         Script.Wait(5000);
-                        World.CreateVehicle(unchecked((VehicleHash)(-1089039904)), Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
+                        World.CreateVehicle((VehicleHash)37348240, Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
                         UI.Notify("Car ~g~Delivered");
                         Game.Player.Money -= 2000000;
                     }
@@ -805,7 +805,7 @@ namespace SimeonDealerShip
                         UI.Notify("Car Delivering....");
 
                         Script.Wait(5000);
-                        World.CreateVehicle(unchecked((VehicleHash)(-1297672541)), Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
+                        World.CreateVehicle(unchecked((VehicleHash)(-1800170043)), Game.Player.Character.GetOffsetInWorldCoords(new Vector3(0f, 5f, 0f)));
                         UI.Notify("Car ~g~Delivered");
                         Game.Player.Money -= 3000000;
                     }

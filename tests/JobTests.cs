@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 using GTA;
@@ -111,6 +112,16 @@ namespace SimeonDealerShip.Tests
             Vehicle bike = Assert.Single(World.GetAllVehicles());
             Assert.Equal(unchecked((VehicleHash)(-114291515)), bike.Model);
             Assert.Equal("(0, 5, 0)", bike.Position.ToString());
+            Assert.Equal(0, Game.Player.Money);
+
+            // BR8, Cyclone2 and DR1 (super), Obey 9F Cabrio (sport), Hotknife and Gauntlet (muscle).
+            Run("money 8260000", "P", "Down", "Down", "Return", "wait 2100", "Return", "wait 50",
+                "Down", "Down", "Down", "Down", "Return", "Down", "Down", "Down", "Down", "Down", "Return", "Down", "Down", "Return", "Back",
+                "Down", "Return", "wait 50", "Down", "Down", "Down", "Return", "Back",
+                "Down", "Return", "wait 50", "Down", "Down", "Down", "Down", "Down", "Return", "Down", "Down", "Down", "Down", "Down", "Return");
+
+            Assert.Equal(new[] { 1492612435u, 386089410u, 1181339704u, 2833484545u, 37348240u, 2494797253u },
+                World.GetAllVehicles().Select(vehicle => (uint)vehicle.Model));
             Assert.Equal(0, Game.Player.Money);
         }
     }
