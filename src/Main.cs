@@ -1383,11 +1383,12 @@ namespace SimeonDealerShip
                         if (_buy == true)
                         {
                             // The deduction total is zero or negative, so this value is zero or
-                            // positive. The payout below works out to offer plus deductions. For
-                            // example, an offer of 250000 with a total of -90000 pays 160000.
+                            // positive. The payout below works out to offer plus deductions, and
+                            // never below zero. For example, an offer of 250000 with a total of
+                            // -90000 pays 160000.
                             int koisi = -cnt3;
 
-                            Game.Player.Money += cnt + -koisi;
+                            Game.Player.Money += Math.Max(0, cnt + -koisi);
 
                             // This only starts the leave task, so CurrentVehicle still returns the
                             // sold car for the lock and release lines that follow.
@@ -1403,9 +1404,12 @@ namespace SimeonDealerShip
                             Game.Player.Character.CurrentVehicle.IsPersistent = false;
                             Function.Call(Hash.SET_ENTITY_AS_MISSION_ENTITY, Game.Player.Character.CurrentVehicle, false, false);
 
-                            // The sold car is dropped as the mechanic's primary car, so repair and
-                            // lock can no longer reach it.
-                            selcar = null;
+                            // If the sold car is the mechanic's primary car, it is dropped, so repair
+                            // and lock can no longer reach it.
+                            if (selcar == Game.Player.Character.CurrentVehicle)
+                            {
+                                selcar = null;
+                            }
 
                             // Selling stays off until the 70000 ms delay ends. While _pause is set,
                             // onTick leaves this flag and the sell item alone.
