@@ -1422,12 +1422,14 @@ namespace SimeonDealerShip
                             // keep running during the wait.
                             await Task.Delay(70000);
 
+                            // The total is cleared before selling is turned back on, so a tick that
+                            // has already rebuilt it for the car the player sits in is not undone.
+                            cnt3 = 0;
+
                             _pause = false;
                             _buy = true;
 
                             sellitem.Text = "<<Sell>>";
-
-                            cnt3 = 0;
 
                             if (cnt3 != 0)
                             {
@@ -1733,10 +1735,11 @@ namespace SimeonDealerShip
                    
                 }
 
-                if (currentVehicle != null)
+                if (currentVehicle != null && Game.Player.Character.IsInVehicle())
                 {
-                    // Any change in body health since the last reading resets the total to zero
-                    // and reapplies every threshold. Damage therefore never counts twice.
+                    // While the player sits in the car, any change in body health since the last
+                    // reading resets the total to zero and reapplies every threshold. Damage
+                    // therefore never counts twice.
                     if (currentVehicle.Health != kosba)
                     {
                         cnt3 = 0;
