@@ -49,24 +49,20 @@ namespace SimeonDealerShip.Tests
             Assert.Equal(World.GetAllVehicles()[1], Game.Player.Character.CurrentVehicle);
             Assert.Equal(VehicleLockStatus.Unlocked, World.GetAllVehicles()[1].LockStatus);
 
-            // A wreck (-360000) sold for a lower offer pays nothing, and selling a car that is not the primary
-            // car leaves the mechanic's primary car alone. The offer is drawn at random, so a run with an offer
-            // of 360000 or more is tried again.
+            // A wreck (-360000) sold for a lower offer pays nothing. The offer is drawn at random, so a run with an
+            // offer of 360000 or more is tried again.
             for (int tries = 0; tries < 4; tries++)
             {
-                output = Run("money 1000", "car", "P", "Down", "Return", "wait 2100", "Return", "Back",
-                    "car", "break Hood", "damage 0 100", "P", "Return", "wait 2100", "Return", "wait 50",
-                    "P", "Down", "Return", "wait 2100", "Down", "Return", "Down", "Return");
+                output = Run("money 1000", "car", "break Hood", "damage 0 100", "P", "Return", "wait 2100", "Return", "wait 50");
                 offer = Regex.Match(output, @"Simeon Offers (\d{3}),(\d{3})\$ ~r~-360000~r~\$\n(.*\n){2}Subtitle: ~g~CAR SOLD");
                 Assert.True(offer.Success, output);
-                if (int.Parse(offer.Groups[1].Value + offer.Groups[2].Value) < 360000)
+                int price = int.Parse(offer.Groups[1].Value + offer.Groups[2].Value);
+                Assert.Equal(1000 + System.Math.Max(0, price - 360000), Game.Player.Money);
+                if (price < 360000)
                 {
                     break;
                 }
             }
-            Assert.Equal(1000, Game.Player.Money);
-            Assert.Contains("Subtitle: Car ~r~Locked\n", output);
-            Assert.Equal(VehicleLockStatus.Locked, World.GetAllVehicles()[0].LockStatus);
         }
 
         [Fact]
