@@ -1386,9 +1386,9 @@ namespace SimeonDealerShip
                             // positive. The payout below works out to offer plus deductions, and
                             // never below zero. For example, an offer of 250000 with a total of
                             // -90000 pays 160000.
-                            int koisi = -cnt3;
+                            int koisi = -deductions;
 
-                            Game.Player.Money += Math.Max(0, cnt + -koisi);
+                            Game.Player.Money += Math.Max(0, offer + -koisi);
 
                             // This only starts the leave task, so CurrentVehicle still returns the
                             // sold car for the lock and release lines that follow.
@@ -1424,20 +1424,20 @@ namespace SimeonDealerShip
 
                             // The total is cleared before selling is turned back on, so a tick that
                             // has already rebuilt it for the car the player sits in is not undone.
-                            cnt3 = 0;
+                            deductions = 0;
 
                             _pause = false;
                             _buy = true;
 
                             sellitem.Text = "<<Sell>>";
 
-                            if (cnt3 != 0)
+                            if (deductions != 0)
                             {
-                                sellitem.SetRightLabel("Simeon Offers " + cnt2 + "$ ~r~" + cnt4 + "~r~$");
+                                sellitem.SetRightLabel("Simeon Offers " + offerText + "$ ~r~" + deductionsText + "~r~$");
                             }
                             else
                             {
-                                sellitem.SetRightLabel("Simeon Offers " + cnt2 + "$");
+                                sellitem.SetRightLabel("Simeon Offers " + offerText + "$");
                             }
                         }
                     }
@@ -1568,10 +1568,10 @@ namespace SimeonDealerShip
             buymenu.Visible = true;
         }
 
-        int cnt;
-        int cnt3 = 0;
-        string cnt2;
-        string cnt4;
+        int offer;
+        int deductions = 0;
+        string offerText;
+        string deductionsText;
 
         Blip blp;
 
@@ -1636,14 +1636,14 @@ namespace SimeonDealerShip
         Vehicle previousVehicle = null;
         Vehicle currentVehicle = null;
 
-        int kosba = 0;
+        int lastHealth = 0;
 
         private void onKeyDown(object sender, KeyEventArgs e)
         {
             // Pressing L shows the current deduction total.
             if (e.KeyCode == Keys.L)
             {
-                UI.Notify(cnt3.ToString());
+                UI.Notify(deductions.ToString());
             }
 
         }
@@ -1674,47 +1674,47 @@ namespace SimeonDealerShip
 
                     // The health is stored here so the per-tick comparison below does not fire
                     // again for the same reading.
-                    kosba = currentVehicle.Health;
+                    lastHealth = currentVehicle.Health;
 
                     // The health thresholds add up. A body health of 450 matches both the 900 and
                     // 500 checks, giving -40000 + -50000 = -90000.
                     if (Game.Player.Character.CurrentVehicle.Health <= 900)
                     {
-                        cnt3 += -40000;
+                        deductions += -40000;
                     }
 
                     if (Game.Player.Character.CurrentVehicle.Health <= 500)
                     {
-                        cnt3 += -50000;
+                        deductions += -50000;
                     }
 
                     if (Game.Player.Character.CurrentVehicle.Health <= 300)
                     {
-                        cnt3 += -50000;
+                        deductions += -50000;
                     }
 
                     if (Game.Player.Character.CurrentVehicle.Health <= 100)
                     {
-                        // Price() always sets cnt between 100000 and 399999, so the -100000 branch
+                        // Price() always sets the offer between 100000 and 399999, so the -100000 branch
                         // is the one taken here.
-                        if (cnt >= 100000)
+                        if (offer >= 100000)
                         {
-                            cnt3 += -100000;
+                            deductions += -100000;
                         }
                         else
                         {
-                            cnt3 += -50000;
+                            deductions += -50000;
                         }
                     }
 
                     if (Game.Player.Character.CurrentVehicle.Health <= 0)
                     {
-                        cnt3 += -100000;
+                        deductions += -100000;
                     }
 
                     if (Game.Player.Character.CurrentVehicle.EngineHealth <= 100)
                     {
-                        cnt3 += -10000;
+                        deductions += -10000;
                     }
 
                     // This test is true when any of the four doors, the hood or the trunk is
@@ -1726,10 +1726,10 @@ namespace SimeonDealerShip
                        && !Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.Hood))
                        || Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.Trunk))
                     {
-                        cnt3 += -10000;
+                        deductions += -10000;
                     }
 
-                    cnt4 = (cnt3.ToString());
+                    deductionsText = (deductions.ToString());
                     previousVehicle = currentVehicle;
 
                    
@@ -1740,36 +1740,36 @@ namespace SimeonDealerShip
                     // While the player sits in the car, any change in body health since the last
                     // reading resets the total to zero and reapplies every threshold. Damage
                     // therefore never counts twice.
-                    if (currentVehicle.Health != kosba)
+                    if (currentVehicle.Health != lastHealth)
                     {
-                        cnt3 = 0;
+                        deductions = 0;
 
-                        kosba = currentVehicle.Health;
+                        lastHealth = currentVehicle.Health;
 
                         if (Game.Player.Character.CurrentVehicle.Health <= 900)
                         {
-                            cnt3 += -40000;
+                            deductions += -40000;
                         }
 
                         if (Game.Player.Character.CurrentVehicle.Health <= 500)
                         {
-                            cnt3 += -50000;
+                            deductions += -50000;
                         }
 
                         if (Game.Player.Character.CurrentVehicle.Health <= 300)
                         {
-                            cnt3 += -50000;
+                            deductions += -50000;
                         }
 
                         if (Game.Player.Character.CurrentVehicle.Health <= 100)
                         {
-                            if (cnt >= 100000)
+                            if (offer >= 100000)
                             {
-                                cnt3 += -100000;
+                                deductions += -100000;
                             }
                             else
                             {
-                                cnt3 += -50000;
+                                deductions += -50000;
                             }
                         }
 
@@ -1778,12 +1778,12 @@ namespace SimeonDealerShip
                         // door checks.
                         if (Game.Player.Character.CurrentVehicle.Health <= 0)
                         {
-                            cnt3 += -100000;
+                            deductions += -100000;
                         }
 
                         if (Game.Player.Character.CurrentVehicle.EngineHealth <= 100)
                         {
-                            cnt3 += -10000;
+                            deductions += -10000;
                         }
                         
                         if(!(!Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.FrontLeftDoor)
@@ -1793,10 +1793,10 @@ namespace SimeonDealerShip
                            && !Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.Hood))
                            || Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.Trunk))
                         {
-                            cnt3 += -10000;
+                            deductions += -10000;
                         }
 
-                        cnt4 = (cnt3.ToString());
+                        deductionsText = (deductions.ToString());
                     }
                 }
             }
@@ -1815,13 +1815,13 @@ namespace SimeonDealerShip
                 sellitem.Text = "<<Sell>>";
 
                 
-                if (cnt3 != 0)
+                if (deductions != 0)
                 {
-                    sellitem.SetRightLabel("Simeon Offers " + cnt2 + "$ ~r~" + cnt4 + "~r~$");
+                    sellitem.SetRightLabel("Simeon Offers " + offerText + "$ ~r~" + deductionsText + "~r~$");
                 }
                 else
                 {
-                    sellitem.SetRightLabel("Simeon Offers " + cnt2 + "$");
+                    sellitem.SetRightLabel("Simeon Offers " + offerText + "$");
                 }
 
             }
@@ -1843,32 +1843,32 @@ namespace SimeonDealerShip
             // together can draw the same offer.
             Random rndm = new Random();
 
-            cnt = 0;
-            cnt2 = "kos";
-            cnt3 = 0;
+            offer = 0;
+            offerText = "kos";
+            deductions = 0;
 
             // Random.Next excludes its upper bound, so the offer is always 100000 to 399999. It
             // always has six digits, so inserting at index 3 gives a form like "123,456".
-            cnt = rndm.Next(100000, 400000);
-            cnt2 = Convert.ToString(cnt).Insert(3, ",");
+            offer = rndm.Next(100000, 400000);
+            offerText = Convert.ToString(offer).Insert(3, ",");
 
-            if (cnt3.ToString().Length == 6)
+            if (deductions.ToString().Length == 6)
             {
-                cnt4 = Convert.ToString(cnt3).Insert(3, ",");
+                deductionsText = Convert.ToString(deductions).Insert(3, ",");
             }
 
-            else if (cnt3.ToString().Length == 7)
+            else if (deductions.ToString().Length == 7)
             {
-                cnt4 = Convert.ToString(cnt3).Insert(4, ",");
+                deductionsText = Convert.ToString(deductions).Insert(4, ",");
             }
 
-            if (cnt3 != 0)
+            if (deductions != 0)
             {
-                sellitem.SetRightLabel("Simeon Offers " + cnt2 + "$ ~r~" + cnt4 + "~r~$");
+                sellitem.SetRightLabel("Simeon Offers " + offerText + "$ ~r~" + deductionsText + "~r~$");
             }
             else
             {
-                sellitem.SetRightLabel("Simeon Offers " + cnt2 + "$");
+                sellitem.SetRightLabel("Simeon Offers " + offerText + "$");
             }
 
         }
