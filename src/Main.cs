@@ -57,7 +57,7 @@ namespace SimeonDealerShip
             //Phone
 
             iFruitContact simeon = new iFruitContact("Simeon DealerShip");
-            simeon.Answered += ContactAnswered;
+            simeon.Answered += DealerAnswered;
             // Each contact rings for 2000 ms before its Answered handler runs.
             simeon.DialTimeout = 2000;
             simeon.Active = true;
@@ -66,7 +66,7 @@ namespace SimeonDealerShip
             phone.Contacts.Add(simeon);
 
             iFruitContact simeon2 = new iFruitContact("Simeon Mechanic");
-            simeon2.Answered += ContactBnswered;
+            simeon2.Answered += MechanicAnswered;
             simeon2.DialTimeout = 2000;
             simeon2.Active = true;
             simeon2.Icon = ContactIcon.LSCustoms;
@@ -74,7 +74,7 @@ namespace SimeonDealerShip
             phone.Contacts.Add(simeon2);
 
             iFruitContact simeon3 = new iFruitContact("Premium Deluxe Motorsport");
-            simeon3.Answered += ContactCnswered;
+            simeon3.Answered += ShopAnswered;
             simeon3.DialTimeout = 2000;
             simeon3.Active = true;
             simeon3.Icon = ContactIcon.Property_CarModShop; ;
@@ -1546,7 +1546,7 @@ namespace SimeonDealerShip
 
         }
 
-        private void ContactAnswered(iFruitContact sender)
+        private void DealerAnswered(iFruitContact sender)
         {
             // The phone is closed before the menu opens so the two do not show at the same time.
             phone.Close();
@@ -1554,14 +1554,14 @@ namespace SimeonDealerShip
             modMenu.Visible = true;
         }
 
-        private void ContactBnswered(iFruitContact sender)
+        private void MechanicAnswered(iFruitContact sender)
         {
             phone.Close();
             UI.Notify("Thanks For Calling ~b~Simeon Mechanic");
             mecmenu.Visible = true;
         }
 
-        private void ContactCnswered(iFruitContact sender)
+        private void ShopAnswered(iFruitContact sender)
         {
             phone.Close();
             UI.Notify("Thanks For Calling ~b~Premium Deluxe Motorsport");
