@@ -21,23 +21,23 @@ namespace SimeonDealerShip
 
             //Main Menu
 
-            modMenu.AddItem(sellitem);
-            modMenu.AddItem(healthitem);
-            modMenu.AddItem(exititem);
+            dealermenu.AddItem(sellitem);
+            dealermenu.AddItem(healthitem);
+            dealermenu.AddItem(exititem);
 
             //Mechanic Menu
 
             mecmenu.AddItem(selectcaritem);
-            mecmenu.AddItem(listItem);
+            mecmenu.AddItem(mechanicitem);
 
-            mecmenu2.AddItem(fixitem);
-            mecmenu2.AddItem(lockdooritem);
-            mecmenu2.AddItem(unlockdooritem);
+            servicemenu.AddItem(fixitem);
+            servicemenu.AddItem(lockdooritem);
+            servicemenu.AddItem(unlockdooritem);
             fixitem.SetRightLabel("~g~200$");
 
-            modMenu.MouseControlsEnabled = false;
+            dealermenu.MouseControlsEnabled = false;
             mecmenu.MouseControlsEnabled = false;
-            mecmenu2.MouseControlsEnabled = false;
+            servicemenu.MouseControlsEnabled = false;
 
             Sprite sprite = new Sprite("shopui_title_carmod", "shopui_title_carmod", new Point(0, 0), new Size(0, 0));
 
@@ -52,7 +52,7 @@ namespace SimeonDealerShip
             Sprite sprite2 = new Sprite("shopui_title_carmod2", "shopui_title_carmod2", new Point(0, 0), new Size(0, 0));
 
             mecmenu.SetBannerType(sprite2);
-            mecmenu2.SetBannerType(sprite2);
+            servicemenu.SetBannerType(sprite2);
 
             //Phone
 
@@ -83,12 +83,12 @@ namespace SimeonDealerShip
 
             //BuyMenu
 
-            menuPool4.Add(Super);
-            menuPool4.Add(Sport);
-            menuPool4.Add(Muscle);
-            menuPool4.Add(Offroad);
-            menuPool4.Add(SUV);
-            menuPool4.Add(Motor);
+            shopMenuPool.Add(Super);
+            shopMenuPool.Add(Sport);
+            shopMenuPool.Add(Muscle);
+            shopMenuPool.Add(Offroad);
+            shopMenuPool.Add(SUV);
+            shopMenuPool.Add(Motor);
 
             buymenu.AddItem(superitem);
             buymenu.AddItem(sportitem);
@@ -1364,17 +1364,17 @@ namespace SimeonDealerShip
             // The tick runs with a 1 ms interval, so the offer tracks damage almost immediately.
             Interval = (1);
 
-            menuPool.Add(modMenu);
-            menuPool2.Add(mecmenu);
-            menuPool3.Add(mecmenu2);
-            menuPool4.Add(buymenu);
+            dealerMenuPool.Add(dealermenu);
+            mechanicMenuPool.Add(mecmenu);
+            serviceMenuPool.Add(servicemenu);
+            shopMenuPool.Add(buymenu);
 
            
             // Draws the first offer so the sell label has a value before the player enters any
             // car.
             Price();
 
-            modMenu.OnItemSelect += async (sender, item, index) =>
+            dealermenu.OnItemSelect += async (sender, item, index) =>
             {
                 if (item == sellitem)
                 {
@@ -1396,7 +1396,7 @@ namespace SimeonDealerShip
                             Game.Player.Character.CurrentVehicle.LockStatus = VehicleLockStatus.Locked;
                             UI.ShowSubtitle("~g~CAR SOLD");
 
-                            modMenu.Visible = false;
+                            dealermenu.Visible = false;
 
                             // Releasing the car lets the game clean it up like any other vehicle
                             // once the player is away from it.
@@ -1451,7 +1451,7 @@ namespace SimeonDealerShip
 
                 if (item == exititem)
                 {
-                    modMenu.Visible = false;
+                    dealermenu.Visible = false;
                 }
             };
 
@@ -1476,14 +1476,14 @@ namespace SimeonDealerShip
 
                 // This switches to the service menu. Its actions apply to selcar, not to the car
                 // the player is in now.
-                if (item == listItem)
+                if (item == mechanicitem)
                 {
                     mecmenu.Visible = false;
-                    mecmenu2.Visible = true;
+                    servicemenu.Visible = true;
                 }
             };
 
-            mecmenu2.OnItemSelect += async (sender, item, index) =>
+            servicemenu.OnItemSelect += async (sender, item, index) =>
             {
                 if (item == fixitem)
                 {
@@ -1539,7 +1539,7 @@ namespace SimeonDealerShip
             };
 
             // Closing the service menu returns to the car selection menu.
-            mecmenu2.OnMenuClose += async (sender) =>
+            servicemenu.OnMenuClose += async (sender) =>
             {
                 mecmenu.Visible = true;
             };
@@ -1551,7 +1551,7 @@ namespace SimeonDealerShip
             // The phone is closed before the menu opens so the two do not show at the same time.
             phone.Close();
             UI.Notify("Thanks For Calling ~g~Simeon Dealership");
-            modMenu.Visible = true;
+            dealermenu.Visible = true;
         }
 
         private void MechanicAnswered(iFruitContact sender)
@@ -1577,18 +1577,18 @@ namespace SimeonDealerShip
 
         Random rndm = new Random();
 
-        MenuPool menuPool = new MenuPool();
-        UIMenu modMenu = new UIMenu("Simeon Dealer Ship", "Simeon Buys Your Cars");
+        MenuPool dealerMenuPool = new MenuPool();
+        UIMenu dealermenu = new UIMenu("Simeon Dealer Ship", "Simeon Buys Your Cars");
         UIMenuItem sellitem = new UIMenuItem("<<Sell>>");
         UIMenuItem healthitem = new UIMenuItem("Car Health");
         UIMenuItem exititem = new UIMenuItem("~r~Exit");
 
         UIMenu mecmenu = new UIMenu("", "Vehicle Services");
         UIMenuItem selectcaritem = new UIMenuItem("Set This Car To ~y~Primary");
-        UIMenuItem listItem = new UIMenuItem("~b~Mechanic", "Simeon ~b~Mechanic");
+        UIMenuItem mechanicitem = new UIMenuItem("~b~Mechanic", "Simeon ~b~Mechanic");
 
-        MenuPool menuPool2 = new MenuPool();
-        UIMenu mecmenu2 = new UIMenu("", "Vehicle Services");
+        MenuPool mechanicMenuPool = new MenuPool();
+        UIMenu servicemenu = new UIMenu("", "Vehicle Services");
         UIMenuItem fixitem = new UIMenuItem("~y~Repair Car");
 
         UIMenuItem lockdooritem = new UIMenuItem("~r~Lock Car");
@@ -1596,7 +1596,7 @@ namespace SimeonDealerShip
 
         UIMenu buymenu = new UIMenu("", "Buy Cars");
 
-        MenuPool menuPool4 = new MenuPool();
+        MenuPool shopMenuPool = new MenuPool();
 
         UIMenu Super = new UIMenu("", "~b~Super Cars");
         UIMenuItem superitem = new UIMenuItem("Super Cars");
@@ -1616,7 +1616,7 @@ namespace SimeonDealerShip
         UIMenu Motor = new UIMenu("", "~r~Motor Bikes");
         UIMenuItem motoritem = new UIMenuItem("Motor Bikes");
 
-        MenuPool menuPool3 = new MenuPool();
+        MenuPool serviceMenuPool = new MenuPool();
 
         /// <summary>
         /// While this flag is false, the tick stops recalculating the offer and the sell action
@@ -1654,10 +1654,10 @@ namespace SimeonDealerShip
             // do not answer and the menus neither draw nor take input.
             phone.Update();
 
-            menuPool.ProcessMenus();
-            menuPool2.ProcessMenus();
-            menuPool3.ProcessMenus();
-            menuPool4.ProcessMenus();
+            dealerMenuPool.ProcessMenus();
+            mechanicMenuPool.ProcessMenus();
+            serviceMenuPool.ProcessMenus();
+            shopMenuPool.ProcessMenus();
             if (_buy)
             {
                 if (Game.Player.Character.IsInVehicle())
