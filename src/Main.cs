@@ -1380,7 +1380,7 @@ namespace SimeonDealerShip
                 {
                     if(Game.Player.Character.IsInVehicle())
                     {
-                        if (_buy == true)
+                        if (_canSell == true)
                         {
                             // The deduction total is zero or negative, so this value is zero or
                             // positive. The payout below works out to offer plus deductions, and
@@ -1413,7 +1413,7 @@ namespace SimeonDealerShip
 
                             // Selling stays off until the 70000 ms delay ends. While _pause is set,
                             // onTick leaves this flag and the sell item alone.
-                            _buy = false;
+                            _canSell = false;
                             _pause = true;
 
                             sellitem.Text = "~r~Simeon Does Not Take Cars At This Moment";
@@ -1427,7 +1427,7 @@ namespace SimeonDealerShip
                             deductions = 0;
 
                             _pause = false;
-                            _buy = true;
+                            _canSell = true;
 
                             sellitem.Text = "<<Sell>>";
 
@@ -1622,7 +1622,7 @@ namespace SimeonDealerShip
         /// While this flag is false, the tick stops recalculating the offer and the sell action
         /// does nothing.
         /// </summary>
-        bool _buy = true;
+        bool _canSell = true;
 
         bool _pause = false;
 
@@ -1658,7 +1658,7 @@ namespace SimeonDealerShip
             mechanicMenuPool.ProcessMenus();
             serviceMenuPool.ProcessMenus();
             shopMenuPool.ProcessMenus();
-            if (_buy)
+            if (_canSell)
             {
                 if (Game.Player.Character.IsInVehicle())
                 {
@@ -1810,7 +1810,7 @@ namespace SimeonDealerShip
             // Labels set elsewhere last only until the next tick.
             if (Game.Player.Character.IsInVehicle())
             {
-                _buy = true;
+                _canSell = true;
 
                 sellitem.Text = "<<Sell>>";
 
@@ -1830,7 +1830,7 @@ namespace SimeonDealerShip
             {
                 // On foot, selling is disabled, and the sell handler also checks IsInVehicle
                 // before paying.
-                _buy = false;
+                _canSell = false;
 
                 sellitem.Text = "~r~You Are Not In A Car";
                 sellitem.SetRightLabel("");
