@@ -61,7 +61,7 @@ namespace SimeonDealerShip
             // Each contact rings for 2000 ms before its Answered handler runs.
             simeon.DialTimeout = 2000;
             simeon.Active = true;
-            simeon.Icon = ContactIcon.LegendaryMotorsport; ;
+            simeon.Icon = ContactIcon.LegendaryMotorsport;
 
             phone.Contacts.Add(simeon);
 
@@ -77,7 +77,7 @@ namespace SimeonDealerShip
             simeon3.Answered += ShopAnswered;
             simeon3.DialTimeout = 2000;
             simeon3.Active = true;
-            simeon3.Icon = ContactIcon.Property_CarModShop; ;
+            simeon3.Icon = ContactIcon.Property_CarModShop;
 
             phone.Contacts.Add(simeon3);
 
@@ -1362,7 +1362,7 @@ namespace SimeonDealerShip
             KeyDown += onKeyDown;
 
             // The tick runs with a 1 ms interval, so the offer tracks damage almost immediately.
-            Interval = (1);
+            Interval = 1;
 
             dealerMenuPool.Add(dealermenu);
             mechanicMenuPool.Add(mecmenu);
@@ -1380,15 +1380,12 @@ namespace SimeonDealerShip
                 {
                     if(Game.Player.Character.IsInVehicle())
                     {
-                        if (_canSell == true)
+                        if (_canSell)
                         {
-                            // The deduction total is zero or negative, so this value is zero or
-                            // positive. The payout below works out to offer plus deductions, and
-                            // never below zero. For example, an offer of 250000 with a total of
-                            // -90000 pays 160000.
-                            int koisi = -deductions;
-
-                            Game.Player.Money += Math.Max(0, offer + -koisi);
+                            // The deduction total is zero or negative, so the payout is the offer
+                            // plus deductions, and never below zero. For example, an offer of 250000
+                            // with a total of -90000 pays 160000.
+                            Game.Player.Money += Math.Max(0, offer + deductions);
 
                             // This only starts the leave task, so CurrentVehicle still returns the
                             // sold car for the lock and release lines that follow.
@@ -1729,7 +1726,7 @@ namespace SimeonDealerShip
                         deductions += -10000;
                     }
 
-                    deductionsText = (deductions.ToString());
+                    deductionsText = deductions.ToString();
                     previousVehicle = currentVehicle;
 
                    
@@ -1796,7 +1793,7 @@ namespace SimeonDealerShip
                             deductions += -10000;
                         }
 
-                        deductionsText = (deductions.ToString());
+                        deductionsText = deductions.ToString();
                     }
                 }
             }
