@@ -1716,12 +1716,12 @@ namespace SimeonDealerShip
 
                     // This test is true when any of the four doors, the hood or the trunk is
                     // broken. It deducts 10000 once, however many are broken.
-                    if (!(!Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.FrontLeftDoor)
-                       && !Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.FrontRightDoor)
-                       && !Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.BackLeftDoor)
-                       && !Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.BackRightDoor)
-                       && !Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.Hood))
-                       || Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.Trunk))
+                    if (Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.FrontLeftDoor)
+                        || Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.FrontRightDoor)
+                        || Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.BackLeftDoor)
+                        || Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.BackRightDoor)
+                        || Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.Hood)
+                        || Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.Trunk))
                     {
                         deductions += -10000;
                     }
@@ -1783,12 +1783,12 @@ namespace SimeonDealerShip
                             deductions += -10000;
                         }
                         
-                        if(!(!Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.FrontLeftDoor)
-                           && !Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.FrontRightDoor)
-                           && !Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.BackLeftDoor)
-                           && !Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.BackRightDoor)
-                           && !Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.Hood))
-                           || Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.Trunk))
+                        if (Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.FrontLeftDoor)
+                            || Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.FrontRightDoor)
+                            || Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.BackLeftDoor)
+                            || Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.BackRightDoor)
+                            || Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.Hood)
+                            || Game.Player.Character.CurrentVehicle.IsDoorBroken(VehicleDoor.Trunk))
                         {
                             deductions += -10000;
                         }
